@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+
+namespace Torvovex.SharedKernel.TProfile.Client.Models.Quotes;
+
+public sealed class QuoteItineraryItem
+{
+    public Guid? Id { get; set; }
+    public int? Type { get; set; }
+    public int? Order { get; set; }
+    public int? Day { get; set; }
+    public Guid? SupplierId { get; set; }
+    public string? Icon { get; set; }
+    public bool? AddToWhatsIncluded { get; set; }
+    public string? PassengerCountDisplay { get; set; }
+    public int? Adults { get; set; }
+    public int? Children { get; set; }
+    public int? Infants { get; set; }
+    public List<QuoteImageVariants>? Images { get; set; }
+    public List<object>? Comments { get; set; }
+    public List<object>? Errata { get; set; }
+    public List<string>? DestinationIds { get; set; }
+    public List<string>? CountryIds { get; set; }
+    public List<object>? AllCoordinates { get; set; }
+    public List<object>? DestinationContentLinks { get; set; }
+    public List<object>? DestinationContent { get; set; }
+    public double? Latitude { get; set; }
+    public double? Longitude { get; set; }
+    public string? DeparturePoint { get; set; }
+    public string? ArrivalPoint { get; set; }
+    public string? DeparturePointFriendlyName { get; set; }
+    public string? ArrivalPointFriendlyName { get; set; }
+    public string? DeparturePointParent { get; set; }
+    public string? ArrivalPointParent { get; set; }
+    public string? DeparturePointCode { get; set; }
+    public string? ArrivalPointCode { get; set; }
+    public string? OperatingAirline { get; set; }
+    public string? Airline { get; set; }
+    public string? AirlineLogoUrl { get; set; }
+    public string? AirlineFaviconUrl { get; set; }
+    public DateTimeOffset? DepartureDate { get; set; }
+    public DateTimeOffset? ArrivalDate { get; set; }
+    public string? DepartureTime { get; set; }
+    public string? ArrivalTime { get; set; }
+    public string? Class { get; set; }
+    public string? FlightNumber { get; set; }
+    public string? DepartureCoordinates { get; set; }
+    public string? ArrivalCoordinates { get; set; }
+    public int? BaggageAllowance { get; set; }
+    public string? BaggageAllowanceDescription { get; set; }
+    public int? CheckInMinutes { get; set; }
+    public string? CheckInDuration { get; set; }
+    public bool? HandLuggageOnly { get; set; }
+    public string? DepartureTimeZoneId { get; set; }
+    public string? DepartureTimeZone { get; set; }
+    public string? ArrivalTimeZoneId { get; set; }
+    public string? ArrivalTimeZone { get; set; }
+    public string? Duration { get; set; }
+    public bool? CrossesDateLine { get; set; }
+    public bool? IsRedEye { get; set; }
+    public string? Name { get; set; }
+    public string? Location { get; set; }
+    public string? Overview { get; set; }
+    public DateTimeOffset? CheckIn { get; set; }
+    public DateTimeOffset? CheckOut { get; set; }
+    public string? CheckInTime { get; set; }
+    public string? CheckOutTime { get; set; }
+    public int? Days { get; set; }
+    public int? Nights { get; set; }
+    public string? Board { get; set; }
+    public int? RoomCount { get; set; }
+    public string? RoomType { get; set; }
+    public List<object>? RoomsDetailed { get; set; }
+    public List<object>? Videos { get; set; }
+    public List<object>? Supplements { get; set; }
+    public string? Coordinates { get; set; }
+    public string? Country { get; set; }
+    public string? AddressLine1 { get; set; }
+    public string? AddressLine2 { get; set; }
+    public string? AddressLine3 { get; set; }
+    public string? AddressLine4 { get; set; }
+    public string? County { get; set; }
+    public string? Postcode { get; set; }
+    public string? PhoneNumber { get; set; }
+    public double? StarRating { get; set; }
+    public DateTimeOffset? DepartureDateTime { get; set; }
+    public DateTimeOffset? ArrivalDateTime { get; set; }
+    public string? Heading { get; set; }
+    public string? DepartureLocation { get; set; }
+    public string? ArrivalLocation { get; set; }
+    public string? Supplier { get; set; }
+    public bool? ShowDestinationInfo { get; set; }
+}
