@@ -43,6 +43,19 @@ public sealed class ResponseTests
     }
 
     [Theory]
+    [InlineData(HttpStatusCode.InternalServerError, 1)]
+    [InlineData(HttpStatusCode.TooManyRequests, 3)]
+    [InlineData(null, 1)]
+    public async Task Create_is_not_resent_after_a_server_error_or_failed_connection(HttpStatusCode? status, int attempts)
+    {
+        _brand.Api.Respond = _ => status is { } code ? FakeApi.Text("", code) : throw new HttpRequestException("reset");
+
+        await Assert.ThrowsAnyAsync<Exception>(() => _brand.TeamMembers(retryCount: 2).CreateTeamMemberAsync(new Member()));
+
+        Assert.Equal(attempts, _brand.Api.Calls.Count);
+    }
+
+    [Theory]
     [InlineData("")]
     [InlineData("{\"firstName\":")]
     [InlineData("null")]

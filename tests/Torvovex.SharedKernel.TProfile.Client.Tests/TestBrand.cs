@@ -90,7 +90,7 @@ internal sealed class TestBrand
 
     public MembersClient Members(int retryCount = 0) => new(Provider.ForBrand("BrandA"), NullLogger<MembersClient>.Instance, retryCount);
 
-    public TeamMembersClient TeamMembers() => new(Provider.ForBrand("BrandA"), NullLogger<TeamMembersClient>.Instance, 0);
+    public TeamMembersClient TeamMembers(int retryCount = 0) => new(Provider.ForBrand("BrandA"), NullLogger<TeamMembersClient>.Instance, retryCount);
 
     public EnquiriesClient Enquiries() => new(Provider.ForBrand("BrandA"), NullLogger<EnquiriesClient>.Instance, 0);
 

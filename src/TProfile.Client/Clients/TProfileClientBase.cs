@@ -33,7 +33,8 @@ public abstract class TProfileClientBase
             try
             {
                 var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseContentRead, cancellationToken).ConfigureAwait(false);
-                if (!IsTransientStatus(response.StatusCode) || attempt > _retryCount)
+                // A POST that met a server error may already have been carried out, so it is not resent.
+                if (!IsTransientStatus(response.StatusCode) || attempt > _retryCount || (request.Method == HttpMethod.Post && (int)response.StatusCode >= 500))
                 {
                     return response;
                 }
@@ -41,7 +42,7 @@ public abstract class TProfileClientBase
                 response.Dispose();
                 await Task.Delay(Backoff(attempt), cancellationToken).ConfigureAwait(false);
             }
-            catch (Exception ex) when (attempt <= _retryCount && ex is HttpRequestException or TaskCanceledException)
+            catch (Exception ex) when (attempt <= _retryCount && request.Method != HttpMethod.Post && ex is HttpRequestException or TaskCanceledException)
             {
                 if (ex is TaskCanceledException)
                 {
