@@ -43,7 +43,8 @@ public sealed class TProfileClientConfig
     public int TimeoutSeconds { get; set; } = 100;
 
     /// <summary>
-    /// Number of retries for a request that fails to reach the API.
+    /// Number of retries for a request that fails to reach the API. A POST is not resent after a failed send or a
+    /// server error, since the API may already have carried it out.
     /// </summary>
     public int RetryCount { get; set; } = 2;
 
