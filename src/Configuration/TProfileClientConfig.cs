@@ -1,4 +1,3 @@
-using Torvovex.SharedKernel.TProfile.Client;
 using Torvovex.SharedKernel.TProfile.Client.Exceptions;
 
 namespace Torvovex.SharedKernel.TProfile.Client.Configuration;

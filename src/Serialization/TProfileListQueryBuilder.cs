@@ -2,8 +2,6 @@ using Torvovex.SharedKernel.TProfile.Client.Models.Requests;
 
 namespace Torvovex.SharedKernel.TProfile.Client.Serialization;
 
-using static QueryStringBuilder;
-
 internal static class TProfileListQueryBuilder
 {
     public static string Build(TProfileListQuery request) => new QueryStringBuilder()

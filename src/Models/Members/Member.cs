@@ -1,7 +1,6 @@
 using Torvovex.SharedKernel.TProfile.Client.Models.Common;
 using Torvovex.SharedKernel.TProfile.Client.Models.Trade;
 using Torvovex.SharedKernel.TProfile.Client.Models.UserGroups;
-using Torvovex.SharedKernel.TProfile.Client.Models.UserGroups;
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
